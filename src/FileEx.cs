@@ -68,7 +68,6 @@ namespace MILELOR.Cloud.POS.Update
 
         private UpdateObj GetUpdateObj(string checkPath)
         {
-            string path = string.Empty;
             string jsonStr = string.Empty;
             using (FileStream filestr = new FileStream(checkPath, FileMode.Open))
             {
