@@ -24,11 +24,11 @@ namespace MILELOR.Cloud.POS.Update
                     result = true;
                     return result;
                 }
-                var json = GetUpdateObj(checkPath);
+                var updateObj = GetUpdateObj(checkPath);
                 // Only files directly in the manifest's own directory are compared; subdirectories
                 // are not scanned.
                 var fileLst = GetLocalFileLst(Path.GetDirectoryName(checkPath));
-                foreach (var updataFile in json.ListFiles)
+                foreach (var updataFile in updateObj.ListFiles)
                 {
                     // File names match ignoring case and surrounding whitespace.
                     var localArr = fileLst.Where(p => p.Key.ToLower().Trim() == updataFile.sFilename.ToLower().Trim());
@@ -80,10 +80,10 @@ namespace MILELOR.Cloud.POS.Update
         /// <summary>
         /// 获取本地文件名称列表
         /// </summary>
-        private Dictionary<string, string> GetLocalFileLst(string checkPath)
+        private Dictionary<string, string> GetLocalFileLst(string dirPath)
         {
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            string[] files = Directory.GetFiles(checkPath);
+            string[] files = Directory.GetFiles(dirPath);
             foreach (var file in files)
             {
                 // Keys are bare file names, matching the manifest's sFilename.
